@@ -57,8 +57,7 @@ public class Click : MonoBehaviour {
 			tickValue =(float)gameManager.Objekti[gameObject.name+"_TickValue"].Number;
 		}
 		if(gameManager.Objekti [gameObject.name+"_GoldPerClick"] != null){
-			// The cast to long drops any fraction of the saved per-tap earnings.
-			goldPerClick = (long)gameManager.Objekti[gameObject.name+"_GoldPerClick"].Number;
+			goldPerClick = (float)gameManager.Objekti[gameObject.name+"_GoldPerClick"].Number;
 		}
 		if(gameManager.Objekti [gameObject.name+"_SubTotal"] != null){
 			subtotal = (float)gameManager.Objekti[gameObject.name+"_SubTotal"].Number;

@@ -104,14 +104,14 @@ public class ClickTests {
 		string[] args = { "businessName=Farm", "price=1", "managerActive=true" };
 		Click card = Scene.Build(args);
 		card.tickValue = 2;
-		card.goldPerClick = 3;
+		card.goldPerClick = 3.7f;
 		card.Clicked();
 		card = Scene.Build(args, card.gameManager);
 		Assert.Equal(1, card.total);
 		Assert.Equal(2f, card.tickValue);
-		Assert.Equal(3f, card.goldPerClick);
+		Assert.Equal(3.7f, card.goldPerClick);
 		card.Clicked();
-		Assert.Equal(6, card.gameManager.Objekti["Farm_SubTotal"].Number);
+		Assert.Equal(7.4f, (float)card.gameManager.Objekti["Farm_SubTotal"].Number);
 	}
 
 	[Fact]
