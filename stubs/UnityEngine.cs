@@ -30,15 +30,17 @@ namespace UnityEngine {
 		static readonly List<GameObject> all = new List<GameObject>();
 		readonly List<Component> components = new List<Component>();
 		readonly List<GameObject> children = new List<GameObject>();
-		readonly string path;
+		readonly GameObject parent;
 		public string name;
 
 		public GameObject(string name, GameObject parent = null) {
 			this.name = name;
-			path = (parent == null ? "" : parent.path) + "/" + name;
+			this.parent = parent;
 			if (parent != null) parent.children.Add(this);
 			all.Add(this);
 		}
+
+		string path { get { return (parent == null ? "" : parent.path) + "/" + name; } }
 
 		// A path from the root, such as "/Tutorial/InsuranceWindow/Canvas1"; the newest object wins.
 		public static GameObject Find(string path) {
