@@ -104,12 +104,12 @@ public class Click : MonoBehaviour {
 		}
 		return prikazCene;
 	}
-	float internetTimeZero, internetTimeOne;
+	float unboughtRefreshTimer, ownedRefreshTimer;
 	Image fill;
 	float timer;
 	void FixedUpdate () {
-		internetTimeZero += Time.deltaTime;
-		internetTimeOne += Time.deltaTime;
+		unboughtRefreshTimer += Time.deltaTime;
+		ownedRefreshTimer += Time.deltaTime;
 		// The button is disabled every step and re-enabled below only when the current state
 		// allows a tap.
 		GetComponent<Button> ().interactable = false;
@@ -150,7 +150,7 @@ public class Click : MonoBehaviour {
 		if (total == 0) {
 			// The card's colours and texts are refreshed at most about once a second, not every
 			// step.
-			if(internetTimeZero > 1){
+			if(unboughtRefreshTimer > 1){
 				_slider.value = gameManager.gold/price*100;
 				itemInfo.text = "$" + ChangeMoney (price) + string.Empty;
 				itemName.color = Color.white;
@@ -158,7 +158,7 @@ public class Click : MonoBehaviour {
 				itemPrice.color = Color.white;
 				itemPrice.GetComponent<Shadow> ().effectColor = Color.black;
 				
-				internetTimeZero = 0;
+				unboughtRefreshTimer = 0;
 			}
 			// && binds tighter than ||, so a price of exactly 1 enables the button even while a
 			// run is going or gold is short.
@@ -186,7 +186,7 @@ public class Click : MonoBehaviour {
 				itemPrice.fontSize = 14;
 			}
 		} else {
-			if(internetTimeOne > 1){
+			if(ownedRefreshTimer > 1){
 				if (_img != null) {
 					_img.GetComponent<Image> ().color = new Color (0xff, 0xff, 0xff, 1f);
 				}
@@ -205,7 +205,7 @@ public class Click : MonoBehaviour {
 			// The label is set and then cleared, so it always ends empty.
 			itemSellLabel.text = string.Empty; 
 
-				internetTimeOne = 0;
+				ownedRefreshTimer = 0;
 			}
 			tempText =  "$" + ChangeMoney (goldPerClick) + string.Empty;
 			// Parsed as !create || (price==1 && value==100): an idle owned business is always
