@@ -173,7 +173,7 @@ public class Click : MonoBehaviour {
 			else {
 				// The shortfall stays positive in this branch unless price is 1, where the button
 				// is already on.
-				float temp = price - (float)gameManager.gold;
+				float temp = price - gameManager.gold;
 				tempText = "Not enough money.\n" + "$" + ChangeMoney (temp) + " needed.";
 				itemPanel.GetComponent<Image> ().color = new Color (0f, 0f, 0f,0.75f);
 				if (_img != null) {
@@ -289,9 +289,9 @@ public class Click : MonoBehaviour {
 			// Progress is saved under the object's name and the suffixes read back in Start; each
 			// key is added again on every tap.
 			gameManager.Objekti.Add(gameObject.name, total);
-			gameManager.Objekti.Add(gameObject.name+"_TickValue", (double)tickValue);
-			gameManager.Objekti.Add(gameObject.name+"_GoldPerClick", (double)goldPerClick);
-			gameManager.Objekti.Add(gameObject.name+"_SubTotal", (double)subtotal);
+			gameManager.Objekti.Add(gameObject.name+"_TickValue", tickValue);
+			gameManager.Objekti.Add(gameObject.name+"_GoldPerClick", goldPerClick);
+			gameManager.Objekti.Add(gameObject.name+"_SubTotal", subtotal);
 			
 		}
 	}
@@ -317,9 +317,9 @@ public class Click : MonoBehaviour {
 			create = true;
 			
 			gameManager.Objekti.Add(gameObject.name, total);
-			gameManager.Objekti.Add(gameObject.name+"_TickValue", (double)tickValue);
-			gameManager.Objekti.Add(gameObject.name+"_GoldPerClick", (double)goldPerClick);
-			gameManager.Objekti.Add(gameObject.name+"_SubTotal", (double)subtotal);
+			gameManager.Objekti.Add(gameObject.name+"_TickValue", tickValue);
+			gameManager.Objekti.Add(gameObject.name+"_GoldPerClick", goldPerClick);
+			gameManager.Objekti.Add(gameObject.name+"_SubTotal", subtotal);
 		}
 	}
 	public void Prssed(){
