@@ -97,10 +97,10 @@ public class Click : MonoBehaviour {
 			prikazCene = priceTemp.ToString("N02",ci) + "M";
 		}else if(cost > 999){
 			priceTemp = cost;
-			prikazCene = priceTemp.ToString("N02",ci) + string.Empty;
+			prikazCene = priceTemp.ToString("N02",ci);
 		}else{
 			priceTemp = cost;
-			prikazCene = priceTemp.ToString("N02",ci) + string.Empty;
+			prikazCene = priceTemp.ToString("N02",ci);
 		}
 		return prikazCene;
 	}
@@ -152,7 +152,7 @@ public class Click : MonoBehaviour {
 			// step.
 			if(unboughtRefreshTimer > 1){
 				_slider.value = gameManager.gold/price*100;
-				itemInfo.text = "$" + ChangeMoney (price) + string.Empty;
+				itemInfo.text = "$" + ChangeMoney (price);
 				itemName.color = Color.white;
 				itemName.GetComponent<Shadow> ().effectColor = Color.black;
 				itemPrice.color = Color.white;
@@ -164,7 +164,7 @@ public class Click : MonoBehaviour {
 			// run is going or gold is short.
 			if (gameManager.gold >= price && !create || price==1) {
 				GetComponent<Button> ().interactable = true;
-				tempText = string.Empty + itemInfo.text;
+				tempText = itemInfo.text;
 				itemPanel.GetComponent<Image> ().color = new Color (0f, 1f, 0f,0.5f);
 				itemSellLabel.color = Color.black;
 				itemSellLabel.text = "Start new\nbusiness for:";
@@ -207,7 +207,7 @@ public class Click : MonoBehaviour {
 
 				ownedRefreshTimer = 0;
 			}
-			tempText =  "$" + ChangeMoney (goldPerClick) + string.Empty;
+			tempText =  "$" + ChangeMoney (goldPerClick);
 			// Parsed as !create || (price==1 && value==100): an idle owned business is always
 			// tappable.
 			if (!create || price==1 && _slider.value == 100) {
